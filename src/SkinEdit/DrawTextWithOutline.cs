@@ -1,0 +1,13 @@
+namespace SkinEdit
+{
+    public class DrawTextWithOutline : DrawText
+    {
+
+        public DrawTextWithOutline()
+            : base()
+        {
+            type = "DrawTextWithOutline";
+        }
+
+    }
+}

@@ -1,0 +1,5 @@
+using System.ComponentModel.Design;
+using System.Windows.Forms;
+namespace SkinEdit
+{
+}
