@@ -16,7 +16,7 @@ namespace SkinEdit
                 {
                     try
                     {
-                        icon = (Bitmap)Image.FromFile("icons\\" + Name + ".png");
+                        icon = (Bitmap)Image.FromFile("icons" + System.IO.Path.DirectorySeparatorChar + Name + ".png");
                     }
                     catch (System.Exception exp)
                     {

@@ -166,7 +166,7 @@ namespace SkinEdit
             get { return filename; }
             set 
             {
-                String path=this.skinRoot+"\\"+value;
+                String path=this.skinRoot+System.IO.Path.DirectorySeparatorChar+value;
                 try
                 {
                     image = null;

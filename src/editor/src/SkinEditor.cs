@@ -69,11 +69,13 @@ namespace SkinEdit
             if (xn.Attributes != null)
                 for (int i = 0; i < xn.Attributes.Count; i++)
                     skinElement.AddProperty(xn.Attributes.Item(i).Name, xn.Attributes.Item(i).Value);
-            skinElement.Value = xn.InnerText;
+            skinElement.Value = xn is XmlComment ? xn.Value : "";//own text only, added below
             //add all internal childs to the skin element
             XmlNode iterator=xn.FirstChild;
             while(iterator!=null)
             {
+                if(iterator is XmlText)
+                    skinElement.Value+=iterator.Value;
                 SkinElement newElement=createSkinElement(skinRoot,iterator);
                 if(newElement!=null)
                     skinElement.addElement(newElement);

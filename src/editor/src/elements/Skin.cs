@@ -74,7 +74,7 @@ namespace SkinEdit
                 //loop until the first actual xml tag has been reached
                 while (xn != null)
                     if (xn.GetType() != typeof(XmlElement))
-                        xn = xn.FirstChild;
+                        xn = xn.NextSibling;
                     else
                         break;
                 //something wrong. it haven't found the first tag?
@@ -84,7 +84,7 @@ namespace SkinEdit
                         "The XML file doens't contains:\"" + Config.Instance.getConstant("DEFAULT_ROOT_NODE") + "\" tag.");
                     return Skin.NOT_VALID_SKIN;
                 }
-                skinRoot = filename.Substring(0, filename.LastIndexOf("\\"));
+                skinRoot = System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(filename));
                 xn = xn.FirstChild;
                 while (xn != null)
                 {
