@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Xml;
-using SkinEdit;
 using Xunit;
 
 namespace SkinEdit.Tests
