@@ -72,7 +72,7 @@ namespace SkinEdit
         #endregion
 
         #region File
-        internal void newSkin()
+        private void newSkin()
         {
             skin = new Skin();
             filename = null;
