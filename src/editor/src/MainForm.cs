@@ -11,6 +11,7 @@ namespace SkinEdit
     public class MainForm : Form
     {
         #region Fields
+        private const String XML_FILTER = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
         internal TreeView tree = new TreeView();
         internal PropertyGrid grid = new PropertyGrid();
         internal Panel preview = new Panel();
@@ -81,7 +82,7 @@ namespace SkinEdit
         private void open_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
+            dialog.Filter = XML_FILTER;
             if (dialog.ShowDialog(this) == DialogResult.OK)
                 openFile(dialog.FileName);
         }
@@ -114,7 +115,7 @@ namespace SkinEdit
             if (path == null)
             {
                 SaveFileDialog dialog = new SaveFileDialog();
-                dialog.Filter = "XML files (*.xml)|*.xml|All files (*.*)|*.*";
+                dialog.Filter = XML_FILTER;
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                     return;
                 path = dialog.FileName;
