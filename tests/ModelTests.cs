@@ -44,6 +44,31 @@ namespace SkinEdit.Tests
         }
 
         [Fact]
+        public void SaveWritesNoAlignOrPlaceThatTheElementNeverHad()
+        {
+            String path = WindowTests.writeSkin("<Skin><DrawText text=\"t\" textStyle=\"s\"/><SpecialElement name=\"e\"/></Skin>");
+            Skin skin = new Skin();
+            skin.load(path);
+            skin.save(path);
+            XmlDocument saved = new XmlDocument();
+            saved.Load(path);
+            Assert.Null(saved.DocumentElement.ChildNodes[0].Attributes["align"]);
+            Assert.Equal(1, saved.DocumentElement.ChildNodes[1].Attributes.Count);
+        }
+
+        [Fact]
+        public void ARoundedRectangleWithNoRadiusIsDrawn()
+        {
+            DrawRoundedRect rect = new DrawRoundedRect();
+            rect.AddProperty("size", "10,10");
+            rect.AddProperty("fillColor", "Yellow");
+            Bitmap bitmap = new Bitmap(10, 10);
+            using (Graphics g = Graphics.FromImage(bitmap))
+                rect.draw(g);
+            Assert.Equal(Color.Yellow.ToArgb(), bitmap.GetPixel(5, 5).ToArgb());
+        }
+
+        [Fact]
         public void SizesAndPointsParseFromNumberPairsAndFallBackToZero()
         {
             DrawRect rect = new DrawRect();
@@ -74,6 +99,9 @@ namespace SkinEdit.Tests
             Assert.Equal(SpecialColor.ColorType.NamedColor, byName.Type);
             Assert.Equal(Color.Lime.ToArgb(), ((SolidBrush)byName.getBrush(new Rectangle(0, 0, 1, 1))).Color.ToArgb());
             Assert.Equal(Color.Black, new SpecialColor("no such colour").Color1);
+            SpecialColor unnamed = new SpecialColor("Yellow");
+            unnamed.Type = SpecialColor.ColorType.NamedColor;//no named colour to take: it stays solid
+            Assert.Equal("Yellow", unnamed.ToString());
         }
 
         [Fact]

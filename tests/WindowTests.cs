@@ -66,6 +66,18 @@ namespace SkinEdit.Tests
         }
 
         [Fact]
+        public void OnlyTheOpenSkinsNamedColorsAndTextStylesAreOffered()
+        {
+            MainForm form = open(writeSkin("<Skin><NamedColor name=\"offeredA\"/><TextStyle name=\"offeredA\"/></Skin>"));
+            form.openFile(writeSkin("<Skin><NamedColor name=\"offeredB\"/><DrawText textStyle=\"offeredMissing\"/></Skin>"));
+            pixel(form, 0, 0);
+            form.tree.SelectedNode = form.tree.Nodes[0].Nodes[0];
+            form.remove_Click(null, null);
+            String offered = String.Join(",", NamedColor.NamedColors.Concat<NamedElement>(TextStyle.TextStyles).Select(e => e.Name));
+            Assert.DoesNotContain("offered", offered);
+        }
+
+        [Fact]
         public void PreviewDrawsTheSelectedElementWithAllUnderItButUncheckedOnes()
         {
             MainForm form = open(writeSkin("<Skin><CompositeImage name=\"p\" size=\"50,50\">" +

@@ -62,7 +62,7 @@ namespace SkinEdit
             Rectangle r = new Rectangle(Location, Size);
             Brush bb = BorderColor.getBrush(r);
             Brush fb = FillColor.getBrush(r);
-            DrawRoundRect(g,bb, BorderWidth, fb, r, radius);
+            if (radius == 0) base.draw(g); else DrawRoundRect(g,bb, BorderWidth, fb, r, radius);
         }
         public override XmlNode toXML(XmlDocument xd)
         {

@@ -69,7 +69,7 @@ namespace SkinEdit
             if (Align == StringAlignment.Near) n.Value = "Left";
             if (Align == StringAlignment.Far) n.Value = "Right";
             if (Align == StringAlignment.Center) n.Value = "Center";
-            ret.Attributes.SetNamedItem(n);
+            if (!alignDefault) ret.Attributes.SetNamedItem(n);
 
             n = xd.CreateNode(XmlNodeType.Attribute, "textStyle", "");
             n.Value = textStyle;
@@ -95,6 +95,7 @@ namespace SkinEdit
             {
                 ts = new TextStyle();
                 ts.Name = textStyle;
+                TextStyle.remove(ts);//a stand-in for the missing style, not a choice
             }
             else
             {

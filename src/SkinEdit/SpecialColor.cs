@@ -88,7 +88,7 @@ namespace SkinEdit
                         }
                     }
                 }
-                ctype = value; 
+                if (value != ColorType.NamedColor) ctype = value; 
             }
         }
 

@@ -138,11 +138,11 @@ namespace SkinEdit
 
             XmlNode node = xd.CreateNode(XmlNodeType.Attribute, "size", "");
             node.Value = size.Width.ToString() + "," + size.Height.ToString();
-            n.Attributes.SetNamedItem(node);
+            if (sizeable) n.Attributes.SetNamedItem(node);
 
             node = xd.CreateNode(XmlNodeType.Attribute, "loc", "");
             node.Value = loc.X.ToString() + "," + loc.Y.ToString();
-            n.Attributes.SetNamedItem(node);
+            if (locatable) n.Attributes.SetNamedItem(node);
             return n;
         }
     }

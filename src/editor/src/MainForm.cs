@@ -75,6 +75,8 @@ namespace SkinEdit
         #region File
         private void newSkin()
         {
+            if (skin != null)
+                forget(skin);
             skin = new Skin();
             filename = null;
             showSkin(null);
@@ -95,11 +97,13 @@ namespace SkinEdit
             int result = loaded.load(path);
             if (result == Skin.SUCCESS)
             {
+                forget(skin);
                 skin = loaded;
                 filename = path;
                 showSkin(null);
                 return;
             }
+            forget(loaded);
             String reason = "could not be loaded (see the log)";
             if (result == Skin.BAD_XML_FILE)
                 reason = "is not a well-formed XML file";
@@ -125,6 +129,18 @@ namespace SkinEdit
             else
                 MessageBox.Show(this, "The skin could not be saved to " + path + " (see the log).", "Save",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+        /// <summary>
+        /// Takes the named colors and text styles of a discarded element out of the choices.
+        /// </summary>
+        private static void forget(SkinElement el)
+        {
+            if (el is NamedColor)
+                NamedColor.remove((NamedColor)el);
+            if (el is TextStyle)
+                TextStyle.remove((TextStyle)el);
+            foreach (SkinElement child in el.getInternalElements())
+                forget(child);
         }
         #endregion
 
@@ -198,6 +214,7 @@ namespace SkinEdit
             if (node.Parent == null)//the root can't be removed
                 return;
             ((SkinElement)node.Parent.Tag).removeElement((SkinElement)node.Tag);
+            forget((SkinElement)node.Tag);
             showSkin((SkinElement)node.Parent.Tag);
         }
         internal void move(bool up)

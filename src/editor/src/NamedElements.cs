@@ -71,6 +71,13 @@ namespace SkinEdit
                 return (TextStyle[])textStyles.ToArray(typeof(TextStyle));
             }
         }
+        /// <summary>
+        /// Takes a text style that left the skin out of the choices.
+        /// </summary>
+        public static void remove(TextStyle textStyle)
+        {
+            textStyles.Remove(textStyle);
+        }
         public SpecialFont Font
         {
             get { return font; }
@@ -194,6 +201,13 @@ namespace SkinEdit
             {
                 return (NamedColor[])namedColors.ToArray(typeof(NamedColor));
             }
+        }
+        /// <summary>
+        /// Takes a named color that left the skin out of the choices.
+        /// </summary>
+        public static void remove(NamedColor namedColor)
+        {
+            namedColors.Remove(namedColor);
         }
         public override string ToString()
         {
