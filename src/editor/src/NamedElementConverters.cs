@@ -1,5 +1,0 @@
-using System.ComponentModel.Design;
-using System.Windows.Forms;
-namespace SkinEdit
-{
-}
