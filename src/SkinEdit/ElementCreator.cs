@@ -1,12 +1,38 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 namespace SkinEdit
 {
-    #region CompositeImageCreator
+    public abstract class ElementCreator
+    {
+        private Bitmap icon;
+        public abstract String Description {  get; }
+        public abstract String Name { get; }
+        public Bitmap Icon
+        {
+            get
+            {
+                if (icon == null)
+                {
+                    try
+                    {
+                        icon = (Bitmap)Image.FromFile("icons" + System.IO.Path.DirectorySeparatorChar + Name + ".png");
+                    }
+                    catch (System.Exception exp)
+                    {
+                        Log.Instance.log(exp);
+                    }
+                }
+                return icon;
+            }
+        }
+        public abstract bool canCreate(String name);
+        public abstract SkinElement create(String rootPath, String name);
+    }
     /// <summary>
-    /// Summary description for CompositeImageCreator.
+    /// Summary description for SkinCreator.
     /// </summary>
-    public class CompositeImageCreator : ElementCreator
+    public class SkinCreator:ElementCreator
     {
         #region ElementCreator Members
 
@@ -14,7 +40,7 @@ namespace SkinEdit
         {
             get
             {
-                return "Composite Image";
+                return "Skin";
             }
         }
 
@@ -22,36 +48,32 @@ namespace SkinEdit
         {
             get
             {
-                return "CompositeImage";
+                return "Skin";
             }
         }
 
         public override bool canCreate(string name)
         {
-            return name == "CompositeImage";
+            return false;//this is a special element. It cannot be created automacaly
         }
 
-        public override SkinElement create(string rootPath, string name)
+        public override SkinElement create(string rootPath, string pName)
         {
-            return new CompositeImage();
+            return new Skin();
         }
 
         #endregion
     }
-    #endregion
-    #region DrawImageCreator
-    /// <summary>
-    /// Summary description for DrawImageCreator.
-    /// </summary>
-    public class DrawImageCreator : ElementCreator
+    public class SkinElementCreator:ElementCreator
     {
+        private const String CUSTOM="custom";
         #region ElementCreator Members
 
         public override string Description
         {
             get
             {
-                return "Image";
+                return "Custom Element";
             }
         }
 
@@ -59,58 +81,29 @@ namespace SkinEdit
         {
             get
             {
-                return "DrawImage";
+                return CUSTOM;
             }
         }
 
         public override bool canCreate(string name)
         {
-            return name == "DrawImage";
+            //can create anything. any element which isn't created by the
+            //other creators will has this creator
+            return true;
         }
 
-        public override SkinElement create(string rootPath, string name)
+        public override SkinElement create(string rootPath, string pName)
         {
-            return new DrawImage(rootPath);
+            String elementName;
+            //if the name is custom, ask the user for a element name
+            if(pName==CUSTOM)
+                elementName=InputBox.Show("Enter the custom element name (cannot be changed)",
+                    "Create Custom Element",CUSTOM);
+            else
+                elementName=pName;
+            SkinElement el=new SkinElement(elementName);
+            return el;
         }
-
         #endregion
     }
-    #endregion
-    #region GenericDrawableElementCreator
-    /// <summary>
-    /// Summary description for GenericDrawableElementCreator.
-    /// </summary>
-    public class GenericDrawableElementCreator : ElementCreator
-    {
-        #region ElementCreator Members
-
-        public override string Description
-        {
-            get
-            {
-                return "Generic Element";
-            }
-        }
-
-        public override string Name
-        {
-            get
-            {
-                return "Element";
-            }
-        }
-
-        public override bool canCreate(string name)
-        {
-            return name == "Element";
-        }
-
-        public override SkinElement create(string rootPath, string name)
-        {
-            return new GenericDrawableElement();
-        }
-
-        #endregion
-    }
-    #endregion
 }

@@ -1,38 +1,12 @@
-using System;
 using System.Drawing;
 using System.Windows.Forms;
 namespace SkinEdit
 {
-    public abstract class ElementCreator
-    {
-        private Bitmap icon;
-        public abstract String Description {  get; }
-        public abstract String Name { get; }
-        public Bitmap Icon
-        {
-            get
-            {
-                if (icon == null)
-                {
-                    try
-                    {
-                        icon = (Bitmap)Image.FromFile("icons" + System.IO.Path.DirectorySeparatorChar + Name + ".png");
-                    }
-                    catch (System.Exception exp)
-                    {
-                        Log.Instance.log(exp);
-                    }
-                }
-                return icon;
-            }
-        }
-        public abstract bool canCreate(String name);
-        public abstract SkinElement create(String rootPath, String name);
-    }
+    #region CompositeImageCreator
     /// <summary>
-    /// Summary description for SkinCreator.
+    /// Summary description for CompositeImageCreator.
     /// </summary>
-    public class SkinCreator:ElementCreator
+    public class CompositeImageCreator : ElementCreator
     {
         #region ElementCreator Members
 
@@ -40,7 +14,7 @@ namespace SkinEdit
         {
             get
             {
-                return "Skin";
+                return "Composite Image";
             }
         }
 
@@ -48,32 +22,36 @@ namespace SkinEdit
         {
             get
             {
-                return "Skin";
+                return "CompositeImage";
             }
         }
 
         public override bool canCreate(string name)
         {
-            return false;//this is a special element. It cannot be created automacaly
+            return name == "CompositeImage";
         }
 
-        public override SkinElement create(string rootPath, string pName)
+        public override SkinElement create(string rootPath, string name)
         {
-            return new Skin();
+            return new CompositeImage();
         }
 
         #endregion
     }
-    public class SkinElementCreator:ElementCreator
+    #endregion
+    #region DrawImageCreator
+    /// <summary>
+    /// Summary description for DrawImageCreator.
+    /// </summary>
+    public class DrawImageCreator : ElementCreator
     {
-        private const String CUSTOM="custom";
         #region ElementCreator Members
 
         public override string Description
         {
             get
             {
-                return "Custom Element";
+                return "Image";
             }
         }
 
@@ -81,29 +59,58 @@ namespace SkinEdit
         {
             get
             {
-                return CUSTOM;
+                return "DrawImage";
             }
         }
 
         public override bool canCreate(string name)
         {
-            //can create anything. any element which isn't created by the
-            //other creators will has this creator
-            return true;
+            return name == "DrawImage";
         }
 
-        public override SkinElement create(string rootPath, string pName)
+        public override SkinElement create(string rootPath, string name)
         {
-            String elementName;
-            //if the name is custom, ask the user for a element name
-            if(pName==CUSTOM)
-                elementName=InputBox.Show("Enter the custom element name (cannot be changed)",
-                    "Create Custom Element",CUSTOM);
-            else
-                elementName=pName;
-            SkinElement el=new SkinElement(elementName);
-            return el;
+            return new DrawImage(rootPath);
         }
+
         #endregion
     }
+    #endregion
+    #region GenericDrawableElementCreator
+    /// <summary>
+    /// Summary description for GenericDrawableElementCreator.
+    /// </summary>
+    public class GenericDrawableElementCreator : ElementCreator
+    {
+        #region ElementCreator Members
+
+        public override string Description
+        {
+            get
+            {
+                return "Generic Element";
+            }
+        }
+
+        public override string Name
+        {
+            get
+            {
+                return "Element";
+            }
+        }
+
+        public override bool canCreate(string name)
+        {
+            return name == "Element";
+        }
+
+        public override SkinElement create(string rootPath, string name)
+        {
+            return new GenericDrawableElement();
+        }
+
+        #endregion
+    }
+    #endregion
 }
