@@ -80,35 +80,35 @@ namespace SkinEdit
         }
         public override XmlNode toXML(XmlDocument xd)
         {
-            XmlNode x = base.toXML(xd);
-            XmlNode a;
-            a = xd.CreateNode(XmlNodeType.Attribute, "width", "");
-            a.Value=width.ToString();
-            x.Attributes.SetNamedItem(a);
-            a = xd.CreateNode(XmlNodeType.Attribute, "color", "");
-            a.Value = color.ToString();
-            x.Attributes.SetNamedItem(a);
+            XmlNode ret = base.toXML(xd);
+            XmlNode n;
+            n = xd.CreateNode(XmlNodeType.Attribute, "width", "");
+            n.Value=width.ToString();
+            ret.Attributes.SetNamedItem(n);
+            n = xd.CreateNode(XmlNodeType.Attribute, "color", "");
+            n.Value = color.ToString();
+            ret.Attributes.SetNamedItem(n);
 
-            x.Attributes.Remove((XmlAttribute)x.Attributes.GetNamedItem("loc"));
-            x.Attributes.Remove((XmlAttribute)x.Attributes.GetNamedItem("size"));
-            a = xd.CreateNode(XmlNodeType.Attribute, "point1", "");
-            a.Value = this.Location.X.ToString() + "," + this.Location.Y.ToString();
-            x.Attributes.SetNamedItem(a);
-            a = xd.CreateNode(XmlNodeType.Attribute, "point2", "");
-            a.Value = (this.Location.X + this.Size.Width).ToString() + "," + (this.Location.Y + this.Size.Height).ToString();
-            x.Attributes.SetNamedItem(a);
+            ret.Attributes.Remove((XmlAttribute)ret.Attributes.GetNamedItem("loc"));
+            ret.Attributes.Remove((XmlAttribute)ret.Attributes.GetNamedItem("size"));
+            n = xd.CreateNode(XmlNodeType.Attribute, "point1", "");
+            n.Value = this.Location.X.ToString() + "," + this.Location.Y.ToString();
+            ret.Attributes.SetNamedItem(n);
+            n = xd.CreateNode(XmlNodeType.Attribute, "point2", "");
+            n.Value = (this.Location.X + this.Size.Width).ToString() + "," + (this.Location.Y + this.Size.Height).ToString();
+            ret.Attributes.SetNamedItem(n);
 
 
-            return x;
+            return ret;
         }
         public override void draw(Graphics g)
         {
             base.draw(g);
-            Rectangle t = new Rectangle(Location, Size);
+            Rectangle r = new Rectangle(Location, Size);
 
-            Brush s=color.getBrush(t);
+            Brush b=color.getBrush(r);
 
-            Pen p = new Pen(s, width);
+            Pen p = new Pen(b, width);
 
             g.DrawLine(p, Location.X, Location.Y, Location.X + Size.Width, Location.Y + Size.Height);
 

@@ -22,8 +22,8 @@ namespace SkinEdit
             set { name = value; }
         }
 
-        public NamedElement(String name)
-            : base(name)
+        public NamedElement(String pType)
+            : base(pType)
         {
         }
 

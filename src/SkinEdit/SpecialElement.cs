@@ -11,8 +11,8 @@ namespace SkinEdit
         private Point loc;
         private bool sizeable;
         private bool locatable;
-        public SpecialElement(string name)
-            : base(name)
+        public SpecialElement(string pType)
+            : base(pType)
         {
         }
 
