@@ -101,8 +101,7 @@ namespace SkinEdit
                     "Create Custom Element",CUSTOM);
             else
                 elementName=pName;
-            SkinElement el=new SkinElement(elementName);
-            return el;
+            return new SkinElement(elementName);
         }
         #endregion
     }

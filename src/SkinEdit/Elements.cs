@@ -223,7 +223,7 @@ namespace SkinEdit
                 SizeF strSizeF = g.MeasureString(filename, fnt);
                 g.DrawRectangle(new Pen(Color.Red), new Rectangle(Location, Size));
                 g.DrawString(filename, fnt, new SolidBrush(Color.Red),
-                    new Point((int)(Location.X + ((int)Size.Width / 2 - strSizeF.Width / 2)), (int)(Location.Y + ((int)Size.Height / 2 - strSizeF.Height / 2))));
+                    new Point((int)(Location.X + (Size.Width / 2 - strSizeF.Width / 2)), (int)(Location.Y + (Size.Height / 2 - strSizeF.Height / 2))));
                 g.DrawLine(new Pen(Color.Red), Location.X, Location.Y, Location.X + Size.Width, Location.Y + Size.Height);
                 g.DrawLine(new Pen(Color.Red), Location.X + Size.Width, Location.Y, Location.X, Location.Y + Size.Height);
             }

@@ -47,7 +47,7 @@ namespace SkinEdit
         public override void draw(Graphics g)
         {
             base.draw(g);
-            Font f = new Font((string)Config.Instance.getConstant("DEFAULT_FONT_NAME"), Config.Instance.getIntConstant("DEFAULT_FONT_SIZE"));
+            Font f = new Font(Config.Instance.getConstant("DEFAULT_FONT_NAME"), Config.Instance.getIntConstant("DEFAULT_FONT_SIZE"));
             SizeF fsize = g.MeasureString(name, f);
             g.DrawRectangle(new Pen(Color.Red), new Rectangle(Location, Size));
             g.DrawString(name, f, new SolidBrush(Color.Red), new Point((int)(Location.X + (Size.Width / 2 - fsize.Width / 2)), (int)(Location.Y + (Size.Height / 2 - fsize.Height / 2))));

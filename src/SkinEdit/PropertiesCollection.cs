@@ -145,8 +145,7 @@ namespace SkinEdit
             {
                 //this is the displayed property name. should contain the 
                 //actual property name
-                ElementProperty emp = collection[index];
-                return emp.Name;
+                return collection[index].Name;
             }
         }
 
@@ -154,8 +153,7 @@ namespace SkinEdit
         {
             get
             {
-                ElementProperty emp = collection[index];
-                return emp.Name;
+                return collection[index].Name;
             }
         }
 

@@ -64,7 +64,7 @@ namespace SkinEdit
                 xn.GetType() != typeof(XmlComment))
                 return null;
             //create the element
-            SkinElement skinElement = createSkinElement(skinRoot,xn.Name.ToString());
+            SkinElement skinElement = createSkinElement(skinRoot,xn.Name);
             //add all attributes of the xml element to the skin element
             if (xn.Attributes != null)
                 for (int i = 0; i < xn.Attributes.Count; i++)
@@ -130,7 +130,7 @@ namespace SkinEdit
             XmlNodeList xNodeList = xDoc.SelectNodes("//item[@name='" + name + "']");
             if (xNodeList.Count == 0)
                 return null;
-            return xNodeList.Item(0).Attributes.GetNamedItem("value").Value.ToString();
+            return xNodeList.Item(0).Attributes.GetNamedItem("value").Value;
         }
         public int getIntConstant(String name)
         {

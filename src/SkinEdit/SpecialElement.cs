@@ -116,7 +116,7 @@ namespace SkinEdit
         public override void draw(Graphics g)
         {
             base.draw(g);
-            Font f = new Font((string)Config.Instance.getConstant("DEFAULT_FONT_NAME"), Config.Instance.getIntConstant("DEFAULT_FONT_SIZE"));
+            Font f = new Font(Config.Instance.getConstant("DEFAULT_FONT_NAME"), Config.Instance.getIntConstant("DEFAULT_FONT_SIZE"));
             SizeF fsize = g.MeasureString(Name, f);
             if (sizeable)
             {

@@ -21,7 +21,7 @@ namespace SkinEdit
 
         public SpecialFont()
         {
-            fontFamily = (string)Config.Instance.getConstant("DEFAULT_FONT_NAME");
+            fontFamily = Config.Instance.getConstant("DEFAULT_FONT_NAME");
             alignment = StringAlignment.Near;
             size = Config.Instance.getIntConstant("DEFAULT_FONT_SIZE");
             style = FontStyle.Regular;
